@@ -73,7 +73,7 @@ namespace SelfDefrost
 			}
 			//rootから辿る
 			Node ret = root;
-			for (; ret.Flag != NodeFlag.HaveParent; ret = ret.Child[Read()]) ;
+			for (; ret.Flag != NodeFlag.Leaf; ret = ret.Child[Read()]) ;
 			//葉ノードの値を返す
 			return (byte)ret.Value;
 		}

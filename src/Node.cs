@@ -100,10 +100,10 @@ namespace SelfDefrost
 		{
 			_value = Value;
 			// base.Child runs the Node setter, which adds HaveChild0; _flag must be overwritten
-			// with HaveParent afterwards, or this node would not be recognised as a leaf.
+			// with Leaf afterwards, or this node would not be recognised as a leaf.
 			base.Child = new Node[2];
 			_parent = Parent;
-			_flag = NodeFlag.HaveParent;
+			_flag = NodeFlag.Leaf;
 			_index = Index;
 		}
 
