@@ -60,8 +60,8 @@ namespace SelfDefrost
 			sPath += cPath[cPath.Length - 2];
 			curPath[0] = sPath;
 			//ファイル数分
-			int cnt2 = (src.ReadByte(Tree) + (src.ReadByte(Tree) << 8));
-			for (int i = 0; i < cnt2; i++)
+			int fCnt = src.ReadByte(Tree) + (src.ReadByte(Tree) << 8);
+			for (int i = 0; i < fCnt; i++)
 			{
 				//i番目のファイルに取りかかる
 				int fLen = src.ReadByte(Tree) + (src.ReadByte(Tree) << 8)
@@ -70,17 +70,16 @@ namespace SelfDefrost
 				// fLen counts the name-length byte, the name and the content; fLen 20 with fSlen 8
 				// leaves 11 content bytes. A name with no content is a directory, which stays
 				// current until an entry with neither pops it.
-				int fLen2 = fLen - fSlen - 1;
-				if (fLen2 > 0)
+				int fDataLen = fLen - fSlen - 1;
+				if (fDataLen > 0)
 				{
 					//ファイル名
-					byte[] tmp = src.ReadByte(Tree, fSlen);
-					string fFile = GetFileName(tmp, fSlen);
+					string fFile = GetFileName(src.ReadByte(Tree, fSlen), fSlen);
 					frm.lbl.Text = fFile;
 					Application.DoEvents();
 					//ファイル展開
 					FileStream fStr = File.Create(curPath.FullPath + '\\' + fFile);
-					for (int j = 0; j < fLen2; j++)
+					for (int j = 0; j < fDataLen; j++)
 					{
 						fStr.WriteByte(src.ReadByte(Tree));
 					}
@@ -89,8 +88,7 @@ namespace SelfDefrost
 				else if (fSlen > 0)
 				{
 					//ディレクトリ
-					byte[] tmp = src.ReadByte(Tree, fSlen);
-					string fFile = GetFileName(tmp, fSlen);
+					string fFile = GetFileName(src.ReadByte(Tree, fSlen), fSlen);
 					frm.lbl.Text = fFile;
 					Application.DoEvents();
 					curPath.Add(fFile);
