@@ -2,10 +2,9 @@ namespace SelfDefrost.Properties {
     /// <summary>
     ///   ローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラスです。
     /// </summary>
-    // このクラスは StronglyTypedResourceBuilder によって自動的に生成されました
+    // このクラスは StronglyTypedResourceBuilder によって自動的に生成されました。
     // クラスのメンバを追加または削除する必要がある場合は、.ResX ファイルを編集し、
-    // /str オプションまたは (VS プロジェクト内から) ビルド後にこのメンバが再生成されます。
-    // StronglyTypedResourceBuilder クラスを直接使用してください。
+    // /str オプションを付けて ResGen を実行し直すか、VS プロジェクトをビルドし直してください。
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     internal class Resources {
@@ -27,9 +26,8 @@ namespace SelfDefrost.Properties {
             }
         }
         /// <summary>
-        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。すべてについて、
-        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。すべてについて、
-        ///   この厳密に型指定されたリソース クラスを使用した厳密に型指定されているリソース検索。
+        ///   この厳密に型指定されたリソース クラスを使用したすべてのリソース検索について、
+        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
